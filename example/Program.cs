@@ -16,7 +16,7 @@ public class Level
     public Level()
     {
         character = player.gameObject.AddComponent<vThirdPersonController>();
-        player.gameObject.AddComponent<PlayerInrecationController>();
+        player.gameObject.AddComponent<PlayerInteractionController>();
         task.isTrigger = water.isTrigger = true;
         task.gameObject.AddComponent<bl_MiniMapItem>();
         bullet.gameObject.AddComponent<Collider>();

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class PlayerInrecationController : MonoBehaviour
+public class PlayerInteractionController : MonoBehaviour
 {
     // Start is called before the first frame update
     void Start()
