@@ -28,9 +28,9 @@ public class BulletShooter : MonoBehaviour
     public void Fire()
     {
         fwd = transform.TransformDirection(Vector3.forward);
-        Rigidbody newBullet = Instantiate(bulletRb, spawnPoint.position, spawnPoint.rotation) as Rigidbody;
-        newBullet.GetComponent<Rigidbody>().useGravity = false;
-        newBullet.GetComponent<Rigidbody>().AddForce(fwd * BulletSpeed, ForceMode.Impulse);
+        Rigidbody newBullet = Instantiate(bulletRb, spawnPoint.position, spawnPoint.rotation);
+        newBullet.useGravity = false;
+        newBullet.AddForce(fwd * BulletSpeed, ForceMode.Impulse);
 
         if (isEnemyCope)
         {
@@ -47,9 +47,9 @@ public class BulletShooter : MonoBehaviour
             // All points fire along this shooter's forward axis, so shots from different points
             // travel in parallel.
             fwd = transform.TransformDirection(Vector3.forward);
-            Rigidbody newBullet = Instantiate(bulletRb, shootPoints[i].position, shootPoints[i].rotation) as Rigidbody;
-            newBullet.GetComponent<Rigidbody>().useGravity = false;
-            newBullet.GetComponent<Rigidbody>().AddForce(fwd * BulletSpeed, ForceMode.Impulse);
+            Rigidbody newBullet = Instantiate(bulletRb, shootPoints[i].position, shootPoints[i].rotation);
+            newBullet.useGravity = false;
+            newBullet.AddForce(fwd * BulletSpeed, ForceMode.Impulse);
             Destroy(newBullet.gameObject, lifeTime);
         }
 
