@@ -29,7 +29,6 @@ public class BulletMove : MonoBehaviour
             damage.sender = transform;
             damage.hitPosition = collision.transform.position;
 
-            damage.ignoreDefense = true;
             damage.receiver = collision.gameObject.transform;
             damage.staminaBlockCost = 5;
 
@@ -50,7 +49,6 @@ public class BulletMove : MonoBehaviour
             damage.sender = transform;
             damage.hitPosition = collision.transform.position;
 
-            damage.ignoreDefense = true;
             damage.receiver = collision.gameObject.transform;
             damage.staminaBlockCost = 5;
 
